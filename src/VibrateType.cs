@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Two vibration directions.
+/// </summary>
+enum VibrateType
+{
+  VERTICAL,
+  HORIZONTAL,
+
+}
