@@ -1,15 +1,9 @@
-using Doozy.Engine.UI;
-using Doozy.Engine.Soundy;
-using L4Unity;
-using L4Unity.Script;
 using System;
 using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 /// <summary>
 /// Ranking puzzle: the player puts three of the five cat figures on ranks 1-3. The right order

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using L4Unity;
 
 /// <summary>
 /// Close-up of the stand with two board slots. Once both boards are in place, tapping the stand

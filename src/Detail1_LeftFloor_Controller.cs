@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using L4Unity;
 
 /// <summary>
 /// Floor hatch: a coin takes out the screw, then the bar opens the door, which leads to room 2 once

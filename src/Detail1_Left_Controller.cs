@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using L4Unity;
 
 /// <summary>
 /// Left wall close-up: the treasure box and the bar item.

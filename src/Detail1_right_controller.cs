@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using L4Unity;
 
 /// <summary>
 /// Right wall close-up: the headband and the box, which changes with board and ranking progress.

@@ -1,12 +1,6 @@
-using Doozy.Engine.UI;
-using Doozy.Engine.Soundy;
-using L4Unity;
-using L4Unity.Script;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class ItemSetting : MonoBehaviour
 {

@@ -472,7 +472,7 @@ public class Layout_Game : L4_LayoutController
 	/// eventData must hold at least one line; a new event replaces the previous one and restarts at
 	/// step 0.
 	/// </summary>
-	public static void  StartEvent(EventData[] eventData) {
+	public static void  StartEvent(params EventData[] eventData) {
 
 		eventStep = 0;
 		allEventData = eventData;
