@@ -322,8 +322,7 @@ public class Layout_Game : L4_LayoutController
 	}
 
 	public static void IsItemMax() {
-		GameObject newItemMax = Instantiate(L4_Asset.LoadPrefab("Popup_ItemMax")) as GameObject;
-		newItemMax.transform.parent = parent;
+		Popup_ItemMax.View();
 
 	}
 

@@ -50,6 +50,58 @@ static class Play
         }
     }
 
+    /// <summary>Start on the title, story 1 to its end, and the tutorial's two pages.</summary>
+    public static void NewGame()
+    {
+        Boot();
+        Tap("Start");
+        Host.Run(1);
+        Story();
+        Tap("BackAlpha", "BackAlpha");
+    }
+
+    /// <summary>Continue from the title with the progress given, as a save that reaches that point.</summary>
+    public static void Continue(int[] items, params string[] flags)
+    {
+        Boot();
+        foreach (var flag in new[] { "isTutorial", "ShowStory1", "ShowStory2", "ShowStory3", "SetHeadband" }) UserData.flags[flag] = true;
+        foreach (var flag in flags) UserData.flags[flag] = true;
+        for (int slot = 0; slot < items.Length; slot++)
+        {
+            UserData.itemBag[slot + 1] = items[slot];
+            UserData.flags["itemBox" + (slot + 1)] = true;
+        }
+        UserData.flags["itemMax"] = items.Length == 6;
+        Tap("Continue");
+    }
+
+    /// <summary>Taps the story's background until the story has gone.</summary>
+    public static void Story()
+    {
+        for (int taps = 0; taps < 100 && Screen.Contains("Story(Clone)"); taps++) Tap("Background");
+        Assert.DoesNotContain("Story(Clone)", Screen);
+    }
+
+    /// <summary>Taps the text until the event lines have ended.</summary>
+    public static void Lines()
+    {
+        for (int taps = 0; taps < 20 && Screen.Contains("TapTextClickTarget"); taps++) Tap("TapTextClickTarget");
+    }
+
+    /// <summary>Taps the slot that holds the item.</summary>
+    public static void Select(int item)
+    {
+        Tap("ItemBase_" + System.Array.IndexOf(UserData.itemBag, item, 1));
+    }
+
+    /// <summary>Opens the room from its neighbour's door or arrow, as a save that stood there would.</summary>
+    public static void Room(int room)
+    {
+        UserData.nowRoom = room;
+        Layout_Game.ChangeRoom(room);
+        Host.Run(1);
+    }
+
     public static string Screen { get { return Host.Render(); } }
 
     public static bool Shows(string name) { return Host.Render().Contains(" " + name + "\n") || Host.Render().Contains(" " + name + " "); }

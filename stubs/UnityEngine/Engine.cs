@@ -46,7 +46,7 @@ namespace UnityEngine
 
         static void Send(object message, string stackTrace, LogType type)
         {
-            if (type == LogType.Error || type == LogType.Exception) Console.Error.WriteLine("[" + type + "] " + message);
+            if (type == LogType.Error || type == LogType.Exception) Console.Error.WriteLine("[" + type + "] " + message + (stackTrace == "" ? "" : "\n" + stackTrace));
             Application.Log(message + "", stackTrace, type);
         }
     }
