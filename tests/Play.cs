@@ -13,6 +13,7 @@ static class Play
 {
     public static StringWriter Output;
     public static string SaveFolder;
+    public static System.Collections.Generic.List<string> Errors = new System.Collections.Generic.List<string>();
 
     /// <summary>A new process, as far as the game's static state goes; the save stays unless fresh.</summary>
     public static void Boot(bool fresh = true)
@@ -20,6 +21,8 @@ static class Play
         Host.Reset();
         if (fresh || SaveFolder == null) SaveFolder = Path.Combine(Path.GetTempPath(), "escape-test-" + Guid.NewGuid());
         Application.persistentDataPath = SaveFolder;
+        Errors.Clear();
+        Application.logMessageReceived += (message, stack, type) => { if (type == LogType.Error || type == LogType.Exception) Errors.Add(message + "\n" + stack); };
         Output = new StringWriter();
         Console.SetOut(Output);
         Layout_Game.showHint = false;
@@ -100,6 +103,23 @@ static class Play
         UserData.nowRoom = room;
         Layout_Game.ChangeRoom(room);
         Host.Run(1);
+    }
+
+    /// <summary>
+    /// Plays steps: a name is a tap, sel:N taps item N's slot, story and lines tap through a story
+    /// or event lines, pop closes the get-item popup, and NAME*K taps K times.
+    /// </summary>
+    public static void Steps(string steps)
+    {
+        foreach (var step in steps.Split(new[] { ' ', '\n' }, System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (step == "story") Story();
+            else if (step == "lines") Lines();
+            else if (step == "pop") { Lines(); if (Screen.Contains("Popup_GetItem")) Tap("BackAlpha"); }
+            else if (step.StartsWith("sel:")) Select(int.Parse(step.Substring(4)));
+            else if (step.Contains("*")) for (int k = 0; k < int.Parse(step.Split('*')[1]); k++) Tap(step.Split('*')[0]);
+            else Tap(step);
+        }
     }
 
     public static string Screen { get { return Host.Render(); } }
