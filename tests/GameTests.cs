@@ -103,4 +103,50 @@ public class GameTests
         Play.Tap("BackAlpha");
         Assert.DoesNotContain("Popup_ItemMax", Play.Screen);
     }
+
+    [Fact]
+    public void CombiningInTheItemPopupGivesTheResultWithItsLine()
+    {
+        Play.Continue(new[] { 3, 4, 5 });
+        Play.Steps("sel:3 sel:3 sel:4 ItemImage");
+        Assert.Equal(new[] { 0, 3, 4, 5, 0, 0, 0 }, UserData.itemBag);
+        Play.Steps("sel:5 ItemImage");
+        Assert.Equal(new[] { 0, 6, 4, 0, 0, 0, 0 }, UserData.itemBag);
+        Assert.Contains("ItemImage [ItemGet_6]", Play.Screen);
+        Assert.Contains("ピカピカになりました～♪", Play.Screen);
+        Play.Steps("sel:4 ItemImage");
+        Assert.Equal(new[] { 0, 7, 0, 0, 0, 0, 0 }, UserData.itemBag);
+        Assert.Contains("これさえあれば猫まっしぐらね！", Play.Screen);
+        Assert.Contains("Item_1 [Item_7]", Play.Screen);
+    }
+
+    [Fact]
+    public void TheTutorialTurnsToPageTwoThenCloses()
+    {
+        Play.Boot();
+        Play.Tap("Start");
+        Host.Run(1);
+        Play.Story();
+        Assert.Contains("Tutorial1", Play.Screen);
+        Play.Tap("BackAlpha");
+        Assert.Contains("Tutorial2", Play.Screen);
+        Assert.DoesNotContain("Tutorial1", Play.Screen);
+        Play.Tap("BackAlpha");
+        Assert.DoesNotContain("Popup_Tutorial", Play.Screen);
+    }
+
+    [Fact]
+    public void ProgressIsKeptAcrossARestartAndContinueResumesIt()
+    {
+        Play.NewGame();
+        Play.Steps("LeftCarpet1 lines Window ItemCoin pop Batsu Tansu Bar pop Batsu");
+        Play.Restart();
+        Play.Tap("Continue");
+        Assert.Equal(new[] { 0, 1, 2, 0, 0, 0, 0 }, UserData.itemBag);
+        Assert.Contains("Item_1 [Item_1]", Play.Screen);
+        Assert.Contains("Item_2 [Item_2]", Play.Screen);
+        Assert.Contains("LeftCarpet2", Play.Screen);
+        Assert.False(Play.Shows("Bar"));
+        Assert.DoesNotContain("Story(Clone)", Play.Screen);
+    }
 }
