@@ -120,6 +120,7 @@ static class Play
             else if (step.Contains("*")) for (int k = 0; k < int.Parse(step.Split('*')[1]); k++) Tap(step.Split('*')[0]);
             else Tap(step);
         }
+        Assert.Empty(Errors);
     }
 
     public static string Screen { get { return Host.Render(); } }
