@@ -16,9 +16,10 @@ static class Play
     public static System.Collections.Generic.List<string> Errors = new System.Collections.Generic.List<string>();
 
     /// <summary>A new process, as far as the game's static state goes; the save stays unless fresh.</summary>
-    public static void Boot(bool fresh = true)
+    public static void Boot(bool fresh = true, NetworkReachability network = NetworkReachability.ReachableViaLocalAreaNetwork)
     {
         Host.Reset();
+        Application.internetReachability = network;
         if (fresh || SaveFolder == null) SaveFolder = Path.Combine(Path.GetTempPath(), "escape-test-" + Guid.NewGuid());
         Application.persistentDataPath = SaveFolder;
         Errors.Clear();

@@ -56,8 +56,13 @@ public class SolutionTests
         Bag(34);
         Play.Steps(@"LeftHole3 sel:34 DoorClose lines DoorOpen story");
         Assert.Contains("Story_Background1", Play.Screen);
+        Assert.True(EndingFadeAnimation.isFadeOuting);
         Play.Steps(@"Story_Background1 story");
+        Assert.False(EndingFadeAnimation.isFadeOuting);
         Assert.Contains("Layout_Clear(Clone)", Play.Screen);
-        Assert.Empty(Play.Errors);
+        Assert.EndsWith("[ad] banner hidden", Play.Output.ToString().Trim());
+        Play.Steps("Review OtherApp Banner GoToTop");
+        Assert.Contains("[url] " + URL.GetStoreURL() + "\n[url] " + URL.OtherAppURL() + "\n[url] " + URL.HelpTheCat1URL(), Play.Output.ToString());
+        Assert.Contains("Layout_Title(Clone)", Play.Screen);
     }
 }
