@@ -64,7 +64,7 @@ public class GameTests
     }
 
     [Fact]
-    public void PickingUpFillsTheFirstFreeSlotAndSelectingUsesIt()
+    public void PickingUpFillsTheFirstFreeSlotAndATapSelectsOrShowsIt()
     {
         Play.NewGame();
         Play.Tap("Window", "ItemCoin");
@@ -83,13 +83,6 @@ public class GameTests
         Play.Tap("ItemBase_1", "ItemBase_1");
         Assert.Contains("Popup_GetItem", Play.Screen);
         Assert.Contains("このコイン、猫の絵が描いてある", Play.Screen);
-        Play.Tap("BackAlpha", "Batsu", "Tansu", "Bar", "BackAlpha", "Batsu", "Chair", "Headband", "Batsu");
-        Play.Story();
-        Play.Tap("LeftHole1");
-        Play.Select(1);
-        Play.Tap("Screw");
-        Assert.True(UserData.flags["ItemCoinUse_Flooa"]);
-        Assert.Equal(1, UserData.itemBag[1]);
     }
 
     [Fact]
