@@ -29,24 +29,26 @@ public static class UserData
 	public static int[] itemBag = new int[7];
 
 	public static void ResetAllData() {
+		Clear();
+		Save();
+	}
+
+	static void Clear() {
 		flags = new Table<bool>();
 		setting = new Table<int>();
 		itemBag = new int[7];
 		nowRoom = 1;
 		selectedItem = 0;
-		Save();
 	}
 
 	public static void Load() {
-		flags = new Table<bool>();
-		setting = new Table<int>();
+		Clear();
 		foreach (string key in PlayerPrefs.GetString("flags").Split(',').Where(key => key != string.Empty)) {
 			flags[key] = true;
 		}
 		foreach (string pair in PlayerPrefs.GetString("setting").Split(',').Where(pair => pair != string.Empty)) {
 			setting[pair.Split('=')[0]] = int.Parse(pair.Split('=')[1]);
 		}
-		selectedItem = 0;
 		itemBag = ("0," + PlayerPrefs.GetString("itemBag", "0,0,0,0,0,0")).Split(',').Select(int.Parse).ToArray();
 		nowRoom = PlayerPrefs.GetInt("nowRoom", 1);
 	}
