@@ -30,6 +30,7 @@ public static class AdController
 			interstitial = new InterstitialAd("ca-app-pub-3940256099942544/1033173712");
 			interstitial.OnAdFailedToLoad += OnAdFailedToLoad;
 			interstitial.OnAdClosed += (sender, args) => {
+				interstitial.LoadAd(new AdRequest());
 				if (onInterstitialClosed != null) {
 					onInterstitialClosed();
 				}

@@ -156,7 +156,7 @@ public class Layout_Game : L4_LayoutController
         AdController.ShowBanner();
 
         //5回目の時は全画面広告
-        if (UserData.setting["showHintCount"] == 5)
+        if (UserData.setting["showHintCount"] >= 5)
         {
             AdController.ShowAdXInterstitial(null);
             // Reset so the interstitial comes again when the counter next reaches 5.

@@ -28,8 +28,13 @@ public static class UserData
 	/// </summary>
 	public static int[] itemBag = new int[7];
 
+	/// <summary>
+	/// Wipes the progress; the player's choice not to be asked for a review stays.
+	/// </summary>
 	public static void ResetAllData() {
+		bool notShow = flags["NotShow"];
 		Clear();
+		flags["NotShow"] = notShow;
 		Save();
 	}
 

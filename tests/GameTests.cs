@@ -19,11 +19,13 @@ public class GameTests
         Assert.DoesNotContain("Popup_Continue", Play.Screen);
         Play.Tap("Continue");
         Assert.Contains("LeftCarpet2", Play.Screen);
+        UserData.flags["NotShow"] = true;
         Play.Restart();
         Play.Tap("Start", "ButtonYes");
         Host.Run(1);
         Assert.Contains("Story(Clone)", Play.Screen);
         Assert.False(UserData.flags["OnClickLeftCarpetk"]);
+        Assert.True(UserData.flags["NotShow"]);
     }
 
     [Fact]

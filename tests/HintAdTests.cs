@@ -54,14 +54,17 @@ public class HintAdTests
         Assert.DoesNotContain("[ad] InterstitialAd", Play.Output.ToString());
         Play.Steps("HintButton HeaderButtonBack");
         Assert.Equal(1, Count(Play.Output.ToString(), "[ad] InterstitialAd"));
-        Play.Steps("Box Batsu");
-        for (int resume = 1; resume <= 4; resume++)
+        UserData.setting["showHintCount"] = 5;
+        Play.Steps("HintButton HeaderButtonBack");
+        Assert.Equal(2, Count(Play.Output.ToString(), "[ad] InterstitialAd"));
+        Assert.Equal(0, UserData.setting["showHintCount"]);
+        for (int resume = 1; resume <= 6; resume++)
         {
-            if (resume == 3) Play.Steps("Cat1");
+            if (resume == 5) Play.Steps("Cat1");
             Host.Pause(true);
             Host.Pause(false);
             Host.Run(1);
-            Assert.Equal(resume < 2 ? 1 : 2, Count(Play.Output.ToString(), "[ad] InterstitialAd"));
+            Assert.Equal(2 + System.Math.Min(resume / 2, 2), Count(Play.Output.ToString(), "[ad] InterstitialAd"));
         }
         Assert.True(Story_Controller.isStory);
     }
