@@ -28,15 +28,15 @@ public class ButtonAction : L4_MonoBehaviour
 	//普通のボタン
 	void ActionType () {
 		TF = this.transform;
-		// Only x is kept as the base and written to both axes, so a non-uniform starting scale
-		// becomes uniform.
+		// x is the base, and y keeps its starting ratio to x.
 		baseScale = TF.localScale.x;
+		baseScaleY = TF.localScale.y;
 		
 		L4_ClickEvent.SetOnPressEvent (this.gameObject, () => {
 			// Cancels the running tween so press and release never fight over the scale.
 			StopAllAnimation();
 			SetAnimation("OnPress", 0f, 0.1f, baseScale, baseScale / 1.1f, L4_Easing.Linear, null, (r, g) => {
-				TF.localScale = new Vector3(r, r, 1);
+				TF.localScale = new Vector3(r, r * baseScaleY / baseScale, 1);
 			});
 		});
 
@@ -45,7 +45,7 @@ public class ButtonAction : L4_MonoBehaviour
 			// Starting from the current scale lets a quick release return smoothly; on press, base
 			// 1 shrinks toward about 0.91.
 			SetAnimation("OnPress", 0f, 0.05f, TF.localScale.x, baseScale, L4_Easing.Linear, null, (r, g) => {
-				TF.localScale = new Vector3(r, r, 1);
+				TF.localScale = new Vector3(r, r * baseScaleY / baseScale, 1);
 			});
 		});
 	}
@@ -71,10 +71,10 @@ public class ButtonAction : L4_MonoBehaviour
 		L4_ClickEvent.SetOnReleaseEvent (this.gameObject, () => {
 			StopAllAnimation();
 			SetAnimation("OnPress", 0f, 0.1f, baseScaleX, baseScaleX / 1.05f, L4_Easing.Linear, null, (r, g) => {
-				TF.localScale = new Vector3(r, r, 1);
+				TF.localScale = new Vector3(r, r * baseScaleY / baseScaleX, 1);
 			});
 			SetAnimation("OnPress", 0f, 0.05f, TF.localScale.x, baseScaleX, L4_Easing.Linear, null, (r, g) => {
-				TF.localScale = new Vector3(r, r, 1);
+				TF.localScale = new Vector3(r, r * baseScaleY / baseScaleX, 1);
 			});
 		});
 	}
@@ -83,19 +83,20 @@ public class ButtonAction : L4_MonoBehaviour
 	void ActionType2 () {
 		TF = this.transform;
 		baseScale = TF.localScale.x;
+		baseScaleY = TF.localScale.y;
 		
 		L4_ClickEvent.SetOnPressEvent (this.gameObject, () => {
 			StopAllAnimation();
 			// Dividing by 0.9 enlarges instead: base 1 grows to about 1.11.
 			SetAnimation("OnPress", 0f, 0.1f, baseScale, baseScale / 0.9f, L4_Easing.Linear, null, (r, g) => {
-				TF.localScale = new Vector3(r, r, 1);
+				TF.localScale = new Vector3(r, r * baseScaleY / baseScale, 1);
 			});
 		});
 
 		L4_ClickEvent.SetOnReleaseEvent (this.gameObject, () => {
 			StopAllAnimation();
 			SetAnimation("OnPress", 0f, 0.05f, TF.localScale.x, baseScale, L4_Easing.Linear, null, (r, g) => {
-				TF.localScale = new Vector3(r, r, 1);
+				TF.localScale = new Vector3(r, r * baseScaleY / baseScale, 1);
 			});
 		});
 	}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 
 /// <summary>
-/// Detail view where the whole fish (12) is scaled into sashimi (13).
+/// Detail view where the fish on the board is scaled with the fish scaler (12) into sashimi (13).
 /// </summary>
 public class Detail7_CuttingBoard_Controller : L4_LayoutController{
 

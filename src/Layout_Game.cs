@@ -450,10 +450,13 @@ public class Layout_Game : L4_LayoutController
 
 			GO["TapText1"].SetActive(true);
 			GO["Name"].SetActive(true);
+			GO["TapText2"].SetActive(false);
 		}
 		else {
 			tap2TM.text = text;
 			GO["TapText2"].SetActive(true);
+			GO["TapText1"].SetActive(false);
+			GO["Name"].SetActive(false);
 		}
 
 		if (se != string.Empty) {

@@ -119,18 +119,20 @@ public class Layout_HintList : L4_LayoutController
   }
 
   /// <summary>
-  /// Page 1 only hides Left, and the last page only hides Right, so a single-page list hides just
-  /// Left.
+  /// Page 1 hides Left and shows Right, and the last page hides Right and shows Left, so a
+  /// single-page list hides just Left.
   /// </summary>
   static void DirectionByPage(int nowPage)
   {
     if(nowPage == 1)
     {
       GO["Left"].SetActive(false);
+      GO["Right"].SetActive(true);
     }
     else if(nowPage == HintSetting.GetMaxPage())
     {
       GO["Right"].SetActive(false);
+      GO["Left"].SetActive(true);
     }
     else
     {

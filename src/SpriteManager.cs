@@ -15,6 +15,7 @@ public class SpriteManager : MonoBehaviour
                 
         Sprite[] allSprites = Resources.LoadAll<Sprite>(setPath);
         spriteList = new Sprite[allSprites.Length];
+        spriteKey = null;
 
         int allSpriteCount = -1;
 
@@ -26,8 +27,8 @@ public class SpriteManager : MonoBehaviour
 
 	//スプライトに名前からアクセス
 	public Sprite GetSprite (string spriteName) {
-        // The name index is built from spriteList on the first lookup only; with duplicate names
-        // the later sprite wins.
+        // The name index is built from spriteList on the first lookup after SetSprite; with
+        // duplicate names the later sprite wins.
         if (spriteKey == null) {
             spriteKey = new Dictionary<string, int>();
             for (int n = spriteList.Length, i = 0; i < n; i++) {

@@ -277,8 +277,8 @@ public class Story_Controller : L4_LayoutController
         // typing. The next line's voice therefore never overlaps the previous one.
         L4_Sound.StopAllVoice(); // 音声停止
 
-        // nowLine stays -1 until StoryStart sets it to 1, so taps that arrive before the first
-        // line is shown do nothing.
+        // nowLine stays -1 until StoryStart sets it to 1, and goes back to -1 when the scene ends,
+        // so taps that arrive before the first line or during the closing fade do nothing.
         if (nowLine == -1)
         {
             return;
@@ -307,6 +307,7 @@ public class Story_Controller : L4_LayoutController
         // instead of looking up a fifth line.
         if (nowLine > storySetting.storyData[storyNumber].Count)
         {
+            nowLine = -1;
             if (GO["Character"].activeSelf == true)
             {
                 // The portrait fades out only if it is shown. Fading the text window also destroys
@@ -441,17 +442,14 @@ public class Story_Controller : L4_LayoutController
             GO["textName"].SetActive(true);
         }
         
-        // The text target is chosen further below, but mainText still points at the previous
-        // line's field here. When the speaker type changes, the first letter is typed into the old
-        // field before the switch happens.
-        ViewMainText(tmpStoryLineSetting.mainText); // テキスト切り替え
-
         // A non-empty face marks a heroine line. An empty face with an icon marks a cat line, and
         // an empty face with no icon marks a narration line.
         if (tmpStoryLineSetting.face != string.Empty) // 表情が空じゃなくば
         {
             // onStory gates FaceAnimation, so lip-sync and blinking run only while the heroine is
-            // speaking.
+            // speaking. A portrait still shown after a cat or narration line is fading out, and
+            // fades back in.
+            bool fadingOut = onStory == false && GO["Character"].activeSelf;
             onStory = true;
             
             expression = tmpStoryLineSetting.face;
@@ -481,7 +479,7 @@ public class Story_Controller : L4_LayoutController
             }
             else
             {
-                if (GO["Character"].activeSelf == false)
+                if (GO["Character"].activeSelf == false || fadingOut)
                 {
                     AlphaSetActive(GO["Character"]);
                 }
@@ -536,6 +534,7 @@ public class Story_Controller : L4_LayoutController
             }
             
         }
+        ViewMainText(tmpStoryLineSetting.mainText); // テキスト切り替え
     }
 
     /// <summary>
@@ -673,6 +672,7 @@ public class Story_Controller : L4_LayoutController
             if (tmp.GetComponent<SpriteRenderer>() != null || tmp.GetComponent<TMPro.TextMeshPro>() != null) // SpriteRendererかTextMeshProがあったらアルファ値変化させる
             {
                 var obj_copy = tmp;
+                StopAnimation(obj_copy.name); // a fade still running on this child
                 
                 // Appending the suffix makes each child's animation key unique by name. The name
                 // change is permanent, so each fade adds the suffix again.

@@ -46,6 +46,15 @@ public class FrameworkTests
         Play.Continue(new int[0], "Room2Start");
         var arrow = Layout_Game.GO["Back"];
         var slot = Layout_Game.GO["ItemBase_1"];
+        var flats = new[] { new GameObject("Flat0"), new GameObject("Flat1"), new GameObject("Flat2") };
+        for (int type = 0; type < 3; type++)
+        {
+            flats[type].SetActive(false);
+            flats[type].transform.localScale = new Vector3(1, 0.5f, 1);
+            flats[type].AddComponent<ButtonAction>().actionType = type;
+            flats[type].SetActive(true);
+            Send(flats[type], "OnMouseDown");
+        }
         Send(arrow, "OnMouseDown");
         Send(slot, "OnMouseDown");
         Host.Run(0.1f);
@@ -53,9 +62,11 @@ public class FrameworkTests
         Assert.True(slot.transform.localScale.x < 0.95f && slot.transform.localScale.y > 1.1f);
         Send(arrow, "OnMouseUp");
         Send(slot, "OnMouseUp");
+        foreach (var flat in flats) Send(flat, "OnMouseUp");
         Host.Run(0.2f);
         Assert.Equal(1f, arrow.transform.localScale.x, 3);
         Assert.Equal(1f, slot.transform.localScale.y, 3);
+        Assert.All(flats, flat => Assert.Equal(new Vector3(1, 0.5f, 1), flat.transform.localScale));
         Play.Steps("Back");
         Assert.Contains("RoomName \"休憩所\"", Play.Screen);
     }

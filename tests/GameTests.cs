@@ -61,6 +61,10 @@ public class GameTests
         Assert.Contains("Face [Airi_NormalNo]", Play.Screen);
         Play.Tap("TapTextClickTarget");
         Assert.DoesNotContain("TapTextArea", Play.Screen);
+        Layout_Game.StartEvent(new EventData { data = "猫だ,,Airi,Normal", clickWaitFlag = true }, new EventData { data = "ニャー,,,", clickWaitFlag = true });
+        Play.Tap("TapTextClickTarget");
+        Assert.Contains("TapText2 \"ニャー\"", Play.Screen);
+        Assert.False(Play.Shows("Name") || Play.Screen.Contains("TapText1"));
         Assert.True(Host.Tap("ItemCoin"));
         Assert.Contains("♪item_get", Play.Screen);
     }

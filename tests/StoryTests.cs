@@ -51,7 +51,10 @@ public class StoryTests
     public void Story5EndsWithItsItemAndLine()
     {
         Play.Continue(new[] { 15 }, "Room2Start");
-        Play.Steps("sel:15 Cat1 story");
+        Play.Steps("sel:15 Cat1");
+        for (int taps = 0; taps < 200 && Story_Controller.isStory; taps++) { Host.Tap("Background"); Host.Run(0.1f); }
+        Assert.True(Host.Tap("Background"));
+        Host.Run(1);
         Assert.Contains("お礼に、これあげるにゃ♪", Play.Screen);
         Assert.Contains("Face [Nagagutsu2]", Play.Screen);
         Assert.Contains("ItemImage [ItemGet_16]", Play.Screen);
