@@ -42,7 +42,7 @@ public class Detail1_BoxDetail_Controller : L4_LayoutController
 	/// replaced, so 3 means all ranks are filled.
 	/// </summary>
 	private int pushCount = 0;
-	private bool isEpual = true;
+	private bool isEqual = true;
 
 	public override IEnumerator OnActiveLayout()
 	{
@@ -134,7 +134,7 @@ public class Detail1_BoxDetail_Controller : L4_LayoutController
 		answer = new []{ string.Empty, string.Empty, string.Empty, string.Empty };
 		selectedCat = string.Empty;
 		pushCount = 0;
-		isEpual = true;
+		isEqual = true;
 		foreach (KeyValuePair<string, Vector3> pair in startPos) {
 			roomGO [pair.Key].transform.localPosition = pair.Value;
 		}
@@ -204,18 +204,18 @@ public class Detail1_BoxDetail_Controller : L4_LayoutController
 		// Index 0 compares empty with empty, so only ranks 1-3 can fail.
 		for (int i = 0; i <= answer.Length - 1; i++) {
 			if (!correctAnswer [i].Equals (answer [i])) {
-				isEpual = false;
+				isEqual = false;
 				break;
 			}
 		}
 
-		if (!isEpual) {
+		if (!isEqual) {
 			Layout_Game.StartEvent(new []{new EventData {
 				data = "間違えちゃったみたい,hazure,Airi,Kanashimi",
 				clickWaitFlag = true
 			}});
 
-			// A wrong answer sends every figure home and clears the choices, including isEpual, so
+			// A wrong answer sends every figure home and clears the choices, including isEqual, so
 			// the next attempt starts fresh.
 			Reset();
 		} else {

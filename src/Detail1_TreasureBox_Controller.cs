@@ -16,7 +16,7 @@ public class Detail1_TreasureBox_Controller : L4_LayoutController
 	/// </summary>
 	int[] answer = new int[4]{0,0,0,0};
 	int[] correctAnswer = new int[4]{0,9,1,6};
-	bool isEpual = true;
+	bool isEqual = true;
 
     public override IEnumerator OnActiveLayout()
     {
@@ -163,18 +163,18 @@ public class Detail1_TreasureBox_Controller : L4_LayoutController
 
 	void AnswerCheck(){
 
-		isEpual = true;
+		isEqual = true;
 
 		// The loop stops at the first mismatch. All four entries must match, for example 0,9,1,6.
 		for (int i = 0; i <= answer.Length-1; i++) {
 
 			if (!correctAnswer[i].Equals(answer[i])) {
-				isEpual = false;
+				isEqual = false;
 				break;
 			}
 		}
 
-		if (!isEpual) {
+		if (!isEqual) {
 			Layout_Game.StartEvent (new EventData[]{
 				new EventData () {
 					data = "間違えちゃったみたい,hazure,Airi,Kanashimi",

@@ -26,7 +26,7 @@ public class Detail5_Slime_Controller : L4_LayoutController
     /// It starts true and only ever turns false inside a check. Reset restores it after a wrong
     /// attempt.
     /// </summary>
-    private static bool isEpual = true;
+    private static bool isEqual = true;
     public override IEnumerator OnActiveLayout()
     {
         UserData.IsDetail = true;
@@ -122,7 +122,7 @@ public class Detail5_Slime_Controller : L4_LayoutController
             return;
         }
         answer = new List<string>();
-        isEpual = true;
+        isEqual = true;
     }
     public static void SetAnswer(string name)
     {
@@ -143,11 +143,11 @@ public class Detail5_Slime_Controller : L4_LayoutController
             {
                 if (!correctAnswer[i].Equals(answer[i]))
                 {
-                    isEpual = false;
+                    isEqual = false;
                     break;
                 }
             }
-            if (!isEpual)
+            if (!isEqual)
             {
                 Layout_Game.StartEvent(new EventData[] {
                     new EventData {

@@ -17,7 +17,7 @@ public class Detail7_Sink_Controller : L4_LayoutController{
 	/// </summary>
 	private int[] answer = { 0, 5, 5, 5 };
 	private int[] correctAnswer = { 0, 2, 1, 4 };
-	private bool isEpual = true;
+	private bool isEqual = true;
 
 
 	//ページが開いたら
@@ -139,7 +139,7 @@ public class Detail7_Sink_Controller : L4_LayoutController{
 		}
 
 		//正誤判定
-		isEpual = true;
+		isEqual = true;
 	}//Reset
 
 	//パネルを押すたびに色を変える
@@ -158,19 +158,19 @@ public class Detail7_Sink_Controller : L4_LayoutController{
 
 	//数値チェック
 	private void AnswerCheck() {
-		isEpual = true;
+		isEqual = true;
 
 			//数値があわなかったらすべて消してFalseから始める
 		for ( int i = 0; i <= answer.Length-1; i++) {
 			// Checks index 0 too, which always matches; any mismatch fails the whole answer.
 			if (!correctAnswer[i].Equals(answer[i])) {
-				isEpual = false;
+				isEqual = false;
 				break;
 			}
 		}
 
 		//演出
-		if(!isEpual){
+		if(!isEqual){
 
 			Layout_Game.StartEvent(new EventData[]{
 				new EventData{data = "間違えちゃったみたい,hazure,Airi,Kanashimi", clickWaitFlag =  true},

@@ -28,7 +28,7 @@ public class Detail8_Shelf_Controller : L4_LayoutController
   /// Starts true and is only cleared by a wrong check; Reset must set it back or every later check
   /// fails.
   /// </summary>
-  bool isEpual = true;
+  bool isEqual = true;
 
   public override IEnumerator OnActiveLayout()
   {
@@ -110,7 +110,7 @@ public class Detail8_Shelf_Controller : L4_LayoutController
     panel2SR.sprite = roomSpriteManager.GetSprite("Shelf_Panel_" + answer[2]);
     panel3SR.sprite = roomSpriteManager.GetSprite("Shelf_Panel_" + answer[3]);
     panel4SR.sprite = roomSpriteManager.GetSprite("Shelf_Panel_" + answer[4]);
-    isEpual = true;
+    isEqual = true;
   }
 
   void OnClickPanel(int buttonNumber)
@@ -137,17 +137,17 @@ public class Detail8_Shelf_Controller : L4_LayoutController
     {
       if(!(correctAnswer[i].Equals(answer[i])))
       {
-        isEpual = false;
+        isEqual = false;
         break;
       }
     }
 
-    if (!isEpual)
+    if (!isEqual)
     {
       Layout_Game.StartEvent(
         new EventData{data = "間違えちゃったみたい,hazure,Airi,Kanashimi", clickWaitFlag = true}
       );
-      // A wrong answer clears all panels back to 1 and restores isEpual.
+      // A wrong answer clears all panels back to 1 and restores isEqual.
       Reset();
     }
     else
