@@ -68,8 +68,7 @@ public class Layout_HintList : L4_LayoutController
   {
     DeleteList();
 
-    Dictionary<int, HintSettingBase> hintPageData = new Dictionary<int, HintSettingBase>();
-    hintPageData = HintSetting.GetHintDataList(page);
+    Dictionary<int, HintSettingBase> hintPageData = HintSetting.GetHintDataList(page);
 
     GameObject baseGO = GO["ListBase"];
     Transform listParentTF = GO["ListParent"].transform;
@@ -146,18 +145,14 @@ public class Layout_HintList : L4_LayoutController
   /// </summary>
   static void DeleteList()
   {
-    Transform parentTReson = GO["ListParent"].transform;
-    int listCount = parentTReson.childCount;
-    int i = 1;
+    Transform listParentTF = GO["ListParent"].transform;
+    int listCount = listParentTF.childCount;
 
     if(listCount != 0)
     {
-      foreach(Transform listTF in parentTReson)
+      foreach(Transform listTF in listParentTF)
       {
-        Transform sportListTf = listTF;
-        float fadeTime = i / 13f;
-        GameObject.Destroy(sportListTf.gameObject);
-        i++;
+        GameObject.Destroy(listTF.gameObject);
       }
     }
   }

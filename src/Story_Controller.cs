@@ -223,7 +223,7 @@ public class Story_Controller : L4_LayoutController
 
     bool mainTextAnimatingFlag = false;
     
-    bool mainTextAnimatingFnished = false;
+    bool mainTextAnimatingFinished = false;
     int mainTextAnimationStep = 0;
     string mainTextString;
     string viewText;
@@ -285,7 +285,7 @@ public class Story_Controller : L4_LayoutController
         }
 
         // The first tap during typing only jumps the text to its full length. The following tap,
-        // once mainTextAnimatingFnished is set, moves on to the next line.
+        // once mainTextAnimatingFinished is set, moves on to the next line.
         if (mainTextAnimatingFlag) // アニメ中なら最後まで表示させる
         {
             MainTextAnimationForceFinish();
@@ -295,7 +295,7 @@ public class Story_Controller : L4_LayoutController
         // This covers the gap between a force-finish and the next scheduled MainTextAnimation
         // call. The step is already at full length, but the finished flag is only set when that
         // call runs, so the line cannot be skipped before it has been drawn in full.
-        if (mainTextAnimatingFnished == false)
+        if (mainTextAnimatingFinished == false)
         {
             return;
         }
@@ -404,7 +404,7 @@ public class Story_Controller : L4_LayoutController
         // without gaps. A missing key throws KeyNotFoundException.
         Story.StoryLineSetting tmpStoryLineSetting = storySetting.storyData[storyNumber][nowLine];
         
-        mainTextAnimatingFnished = false;
+        mainTextAnimatingFinished = false;
 
         // Lines with an empty voiceFileName are the cat lines. They are shown silently, and any
         // voice still playing has already been stopped by Tap.
@@ -497,7 +497,7 @@ public class Story_Controller : L4_LayoutController
             {
                 mainText = GO["StoryText_Icon"].GetComponent<TMPro.TextMeshPro>();
                 nameText = GO["StoryName"].GetComponent<TMPro.TextMeshPro>(); 
-                icon.sprite = iconSpriteManager.GetSprite("" + tmpStoryLineSetting.icon);
+                icon.sprite = iconSpriteManager.GetSprite(tmpStoryLineSetting.icon);
                 
                 GO["StoryText"].SetActive(false);
                 GO["IconText"].SetActive(true);
@@ -641,7 +641,7 @@ public class Story_Controller : L4_LayoutController
         if (mainTextAnimationStep >= mainTextString.Length)
         {
             mainTextAnimatingFlag = false;
-            mainTextAnimatingFnished = true;
+            mainTextAnimatingFinished = true;
             return;
         }
         
@@ -665,34 +665,33 @@ public class Story_Controller : L4_LayoutController
         GO.SetActive(true);
         
         // SetActiveがついてるなら、画像フェードインさせる
-        List<GameObject> tmpEffectGO = GetAllChildren.GetAll(GO); // 全ての子オブジェクトを入れてるリスト
-        foreach (GameObject tmp in tmpEffectGO)
+        List<GameObject> children = GetAllChildren.GetAll(GO); // 全ての子オブジェクトを入れてるリスト
+        foreach (GameObject child in children)
         {
             // 透明度アニメーション
-            if (tmp.GetComponent<SpriteRenderer>() != null || tmp.GetComponent<TMPro.TextMeshPro>() != null) // SpriteRendererかTextMeshProがあったらアルファ値変化させる
+            if (child.GetComponent<SpriteRenderer>() != null || child.GetComponent<TMPro.TextMeshPro>() != null) // SpriteRendererかTextMeshProがあったらアルファ値変化させる
             {
-                var obj_copy = tmp;
-                StopAnimation(obj_copy.name); // a fade still running on this child
+                StopAnimation(child.name); // a fade still running on this child
                 
                 // Appending the suffix makes each child's animation key unique by name. The name
                 // change is permanent, so each fade adds the suffix again.
-                obj_copy.name += "_Toumeika";
+                child.name += "_Toumeika";
                 
-                SetAnimation(obj_copy.name, 0,0.4f, 0, 1, L4_Easing.QuadraticIn, () => {}, (r,g) => {
-                    if (obj_copy.GetComponent<SpriteRenderer>() != null) {
-                        obj_copy.GetComponent<SpriteRenderer>().color = new Color(1,1,1,r);
-                    } else if (obj_copy.GetComponent<TMPro.TextMeshPro>() != null)
+                SetAnimation(child.name, 0,0.4f, 0, 1, L4_Easing.QuadraticIn, () => {}, (r,g) => {
+                    if (child.GetComponent<SpriteRenderer>() != null) {
+                        child.GetComponent<SpriteRenderer>().color = new Color(1,1,1,r);
+                    } else if (child.GetComponent<TMPro.TextMeshPro>() != null)
                     {
                         // Name text is drawn in white and the other text in black. This match
                         // relies on the name being exactly StoryName plus a single suffix, so the
                         // first fade of StoryName is the only one that matches.
-                        if (obj_copy.name == "StoryName_Toumeika")
+                        if (child.name == "StoryName_Toumeika")
                         {
-                            obj_copy.GetComponent<TMPro.TextMeshPro>().color = new Color(1, 1, 1, r);
+                            child.GetComponent<TMPro.TextMeshPro>().color = new Color(1, 1, 1, r);
                         }
                         else
                         {
-                            obj_copy.GetComponent<TMPro.TextMeshPro>().color = new Color(0, 0, 0, r);
+                            child.GetComponent<TMPro.TextMeshPro>().color = new Color(0, 0, 0, r);
                         }
                         
                     }
@@ -703,17 +702,16 @@ public class Story_Controller : L4_LayoutController
 
     void AlphaSetActiveFalse(GameObject GO)
     {
-        List<GameObject> tmpEffectGO = GetAllChildren.GetAll(GO); // 全ての子オブジェクトを入れてるリスト
-        foreach (GameObject tmp in tmpEffectGO)
+        List<GameObject> children = GetAllChildren.GetAll(GO); // 全ての子オブジェクトを入れてるリスト
+        foreach (GameObject child in children)
         {
             // 透明度アニメーション
-            if (tmp.GetComponent<SpriteRenderer>() != null) // SpriteRendererがあったらアルファ値変化させる
+            if (child.GetComponent<SpriteRenderer>() != null) // SpriteRendererがあったらアルファ値変化させる
             {
                 
-                tmp.name += "_Toumeika";
-                GameObject obj_copy = tmp; 
-                SetAnimation(tmp.name, 0,0.4f, 1, 0, L4_Easing.QuadraticIn, () => {}, (r,g) => {
-                    obj_copy.GetComponent<SpriteRenderer>().color = new Color(1,1,1,r);
+                child.name += "_Toumeika";
+                SetAnimation(child.name, 0,0.4f, 1, 0, L4_Easing.QuadraticIn, () => {}, (r,g) => {
+                    child.GetComponent<SpriteRenderer>().color = new Color(1,1,1,r);
                 }, () => {
                     // The parent is deactivated when each child's fade completes. When the parent
                     // is the text window, the whole controller object is destroyed, which ends the
