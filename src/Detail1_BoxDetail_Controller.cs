@@ -156,10 +156,10 @@ public class Detail1_BoxDetail_Controller : L4_LayoutController
 		}
 
 		selectedCat = name;
-		Vector3 v = roomGO [string.Empty + selectedCat].transform.localPosition;
+		Vector3 v = roomGO [selectedCat].transform.localPosition;
 		// Z -10 brings the chosen figure in front of the others; the home spots use -5 or -7.
-		roomGO [string.Empty + selectedCat].transform.localPosition = new Vector3 (v.x, v.y, -10f);
-		roomGO [string.Empty + selectedCat].transform.localScale = new Vector3 (120f, 120f, 1f);
+		roomGO [selectedCat].transform.localPosition = new Vector3 (v.x, v.y, -10f);
+		roomGO [selectedCat].transform.localScale = new Vector3 (120f, 120f, 1f);
 	}
 
 	private void MoveCat(int rank){
@@ -175,19 +175,19 @@ public class Detail1_BoxDetail_Controller : L4_LayoutController
 		// Replacing a rank sends its old figure home and cancels the count increase above, so
 		// pushCount stays at the number of filled ranks.
 		if (answer [rank] != string.Empty) {
-			roomGO [string.Empty + answer [rank]].transform.localPosition = startPos [answer [rank]];
+			roomGO [answer [rank]].transform.localPosition = startPos [answer [rank]];
 			pushCount--;
 		}
 
 		//猫に応じてその位置から動かして、その猫の位置の選択を解除。
 		if (rank == 1) {
-			roomGO [string.Empty + selectedCat].transform.localPosition = firstPos;
+			roomGO [selectedCat].transform.localPosition = firstPos;
 		} else if (rank == 2) {
-			roomGO [string.Empty + selectedCat].transform.localPosition = secondPos;
+			roomGO [selectedCat].transform.localPosition = secondPos;
 		} else if (rank == 3) {
-			roomGO [string.Empty + selectedCat].transform.localPosition = thirdPos;
+			roomGO [selectedCat].transform.localPosition = thirdPos;
 		}
-		roomGO [string.Empty + selectedCat].transform.localScale = new Vector3 (100f, 100f, 1f);
+		roomGO [selectedCat].transform.localScale = new Vector3 (100f, 100f, 1f);
 
 		//配列に登録していく。
 		answer.SetValue (selectedCat, rank);

@@ -135,7 +135,7 @@ public class Detail7_Sink_Controller : L4_LayoutController{
 		for ( int i = 1; i <= answer.Length-1; i++) {
 			// Colour 5 is the start state, so the first click turns it to 1.
 			answer[i] = 5;
-			roomGO["Plate_" + i].GetComponent<SpriteRenderer>().sprite = roomSpriteManager.GetSprite("Sink_Plate_"+5);
+			roomGO["Plate_" + i].GetComponent<SpriteRenderer>().sprite = roomSpriteManager.GetSprite("Sink_Plate_"+answer[i]);
 		}
 
 		//正誤判定

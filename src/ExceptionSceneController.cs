@@ -20,6 +20,6 @@ public class ExceptionSceneController : MonoBehaviour {
 			}
 			resultStackTrace += nowStr + "\n";
 		}
-		transform.Find(("Text")).GetComponent<TextMesh>().text = resultStackTrace;
+		transform.Find("Text").GetComponent<TextMesh>().text = resultStackTrace;
 	}
 }

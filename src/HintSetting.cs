@@ -14,14 +14,12 @@ public class HintSetting : MonoBehaviour
   /// </summary>
   public static HintSettingBase GetHintData(int hintID)
   {
-    HintSettingBase res = new HintSettingBase
+    return new HintSettingBase
     {
       hintTitle = hintSetting[hintID].hintTitle,
       hintDetail = hintSetting[hintID].hintDetail,
       hintMoreDetail = hintSetting[hintID].hintMoreDetail
     };
-
-    return res;
   }
 
   /// <summary>
@@ -31,23 +29,17 @@ public class HintSetting : MonoBehaviour
   {
     int startNo = (7 * (page - 1)) + 1;
 
-    Dictionary<int, HintSettingBase> CHintSetting = new Dictionary<int, HintSettingBase>();
-    foreach(KeyValuePair<int, HintSettingBase> KV in hintSetting)
-    {
-      CHintSetting[KV.Key] = KV.Value;
-    }
-
     Dictionary<int, HintSettingBase> hintPageData = new Dictionary<int, HintSettingBase>();
 
     for (int key = startNo; key <= (startNo + 6); key ++)
     {
       // Stops at the last key, assuming keys run 1..Count with no gaps.
-      if(key > CHintSetting.Count)
+      if(key > hintSetting.Count)
       {
         break;
       }
 
-      hintPageData[key] = CHintSetting[key];
+      hintPageData[key] = hintSetting[key];
     }
 
     return hintPageData;
@@ -60,13 +52,7 @@ public class HintSetting : MonoBehaviour
   {
     int res;
 
-    Dictionary<int, HintSettingBase> CHintSetting = new Dictionary<int, HintSettingBase>();
-    foreach(KeyValuePair<int, HintSettingBase> KV in hintSetting)
-    {
-      CHintSetting[KV.Key] = KV.Value;
-    }
-
-    res = CHintSetting.Count;
+    res = hintSetting.Count;
 
     if((res % 7) == 0)
     {

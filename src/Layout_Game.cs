@@ -49,8 +49,6 @@ public class Layout_Game : L4_LayoutController
 
     string firstRoom;
 
-    static Dictionary<string, int> gu;
-
 	// コンストラクタ
 	public Layout_Game()
 	{
@@ -94,7 +92,6 @@ public class Layout_Game : L4_LayoutController
 		spriteManager = L4_Asset.LoadPrefab("ItemSprite_SpriteManager").GetComponent<SpriteManager>();
         iconSpriteManager = L4_Asset.LoadPrefab("TextIconSprite_SpriteManager").GetComponent<SpriteManager>();
 
-		itemData = new Dictionary<int, ItemSettingBase>();
 		itemData = ItemSetting.itemSetting;
 
 		//ボタンコールバック
@@ -207,10 +204,10 @@ public class Layout_Game : L4_LayoutController
 		roomTM.text = roomName[UserData.nowRoom];
 
 		// Room prefabs are named Room<n>_Normal, e.g. Room3_Normal.
-		GameObject RoomObject = Instantiate(L4_Asset.LoadPrefab(firstRoom)) as GameObject;
+		GameObject RoomObject = Instantiate(L4_Asset.LoadPrefab(firstRoom));
 		RoomObject.transform.parent = parent;
 
-		GO["TapTextArea"].gameObject.SetActive(false);
+		GO["TapTextArea"].SetActive(false);
 
         L4_BlackOutController.FromBlack();
 
@@ -231,13 +228,13 @@ public class Layout_Game : L4_LayoutController
 			// Any other detailName loads Detail<n>_<name> over the room prefab, e.g. room 4 with
 			// Desk gives Detail4_Desk.
 			if (detailName == "normal") {
-				GameObject newRoom = Instantiate(L4_Asset.LoadPrefab("Room" + roomNumber + "_Normal")) as GameObject;
+				GameObject newRoom = Instantiate(L4_Asset.LoadPrefab("Room" + roomNumber + "_Normal"));
 				newRoom.transform.parent = parent;
 			} else {
-				GameObject newRoom = Instantiate(L4_Asset.LoadPrefab("Room" + roomNumber + "_Normal")) as GameObject;
+				GameObject newRoom = Instantiate(L4_Asset.LoadPrefab("Room" + roomNumber + "_Normal"));
 				newRoom.transform.parent = parent;
 
-				GameObject newDetail = Instantiate(L4_Asset.LoadPrefab("Detail" + roomNumber + "_" + detailName)) as GameObject;
+				GameObject newDetail = Instantiate(L4_Asset.LoadPrefab("Detail" + roomNumber + "_" + detailName));
 				newDetail.transform.parent = parent;
 			}
 			
@@ -421,7 +418,7 @@ public class Layout_Game : L4_LayoutController
 
 	public static void OpenStory(int storyNumber) {
 		Story_Controller.storyNumber = storyNumber;
-		GameObject newStory = Instantiate(L4_Asset.LoadPrefab("Story")) as GameObject;
+		GameObject newStory = Instantiate(L4_Asset.LoadPrefab("Story"));
 		newStory.transform.parent = parent;
 	}
 	
@@ -434,18 +431,18 @@ public class Layout_Game : L4_LayoutController
 		string text = splited[0];
 		string se = splited[1];
 		string name = splited[2];
-        string faceNumber = splited[3];
+        string face = splited[3];
 
 		if (name != string.Empty) {
 			tap1TM.text = text;
 
 			if (name == "Airi") {
 				nameTM.text = "愛里";
-				characterSR.sprite = iconSpriteManager.GetSprite(name + "_" + faceNumber);
+				characterSR.sprite = iconSpriteManager.GetSprite(name + "_" + face);
 			}
 			else {
 				nameTM.text = "ねこ";
-				characterSR.sprite = iconSpriteManager.GetSprite(faceNumber);
+				characterSR.sprite = iconSpriteManager.GetSprite(face);
 			}		
 
 			GO["TapText1"].SetActive(true);
